@@ -62,7 +62,7 @@ namespace AudioPaint
 
         private void AudioSettingsForm_Load(object sender, EventArgs e)
         {
-            settings = Program.mProject.Settings;
+            settings = Program.mProject.Settings.Clone();
 
             // Assigning a NumericUpDown value outside its Minimum/Maximum throws. Duration allows
             // 0.1 to 1200, fades 0 to 1200, and frequencies 0 to 22050.
@@ -228,8 +228,8 @@ namespace AudioPaint
 
         private void AudioSettingsForm_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            // KeyPreview is on, so Escape reaches the form from any control. It closes without
-            // saving, like Cancel.
+            // This sees Escape only while the form itself has the focus; from a control,
+            // CancelButton takes it. Either way it closes without saving, like Cancel.
             if(e.KeyValue == (int)Keys.Escape)
                 Close();
         }
@@ -809,6 +809,7 @@ namespace AudioPaint
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(664, 370);
             this.Controls.Add(this.groupBox4);
             this.Controls.Add(this.groupBox3);

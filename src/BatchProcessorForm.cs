@@ -231,7 +231,7 @@ namespace AudioPaint
                     if (Image.FromFile(fileName) != null)
                     {
                         // we add a file node
-                        String s = fileName.Substring(fileName.LastIndexOf("\\") + 1);
+                        String s = fileName.Substring(fileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
                         TreeNode n = new TreeNode(s, 1, 1);
                         n.Tag = fileName;
@@ -258,7 +258,7 @@ namespace AudioPaint
             {
                 // Nested folders show only their last path segment and the root shows the full
                 // path. Tag always holds the full path.
-                String s = path.Substring(path.LastIndexOf("\\") + 1);
+                String s = path.Substring(path.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 folderNode.Text = s;
 
                 parentNode.Nodes.Add(folderNode);
@@ -386,7 +386,7 @@ namespace AudioPaint
             }
             else
             {
-                Program.generateForm.FileName = Program.mProject.Picture.Substring(Program.mProject.Picture.LastIndexOf("\\") + 1) + "    (" + mf.PictureBox.Picture.Height + " oscillators" + ")";
+                Program.generateForm.FileName = Program.mProject.Picture.Substring(Program.mProject.Picture.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "    (" + mf.PictureBox.Picture.Height + " oscillators" + ")";
             }
 
             // This is modal: the next line runs only after the generation has finished or been
@@ -412,9 +412,9 @@ namespace AudioPaint
 
             sourceName = name;
 
-            // we get the directory name with its trailing "\"
-            directory = sourceName.Substring(0, sourceName.LastIndexOf("\\") + 1);
-            shortFileName = sourceName.Substring(sourceName.LastIndexOf("\\") + 1);
+            // we get the directory name with its trailing separator
+            directory = sourceName.Substring(0, sourceName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+            shortFileName = sourceName.Substring(sourceName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             // In stitch mode each wave goes to tempbatchN.wav in the sound folder, numbered in
             // generation order. StitchWaves joins them in that order.

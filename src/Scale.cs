@@ -37,7 +37,8 @@ namespace AudioPaint
 					{
 						string line;
 						while ((line = sr.ReadLine()) != null)
-							ReadScaleLine(line);
+							if (!ReadScaleLine(line))
+								return false;
 						
 						// The name is kept only after every line has been read without an
 						// exception.

@@ -24,6 +24,14 @@ namespace AudioPaint
             waveFile = "";
         }
 
+        /// <summary>
+        /// A copy that can be changed without touching this one.
+        /// </summary>
+        public Settings Clone()
+        {
+            return (Settings)MemberwiseClone();
+        }
+
         public enum Waveform
         {
             Sine = 0,
