@@ -65,8 +65,8 @@ namespace AudioPaint
             int width = picture.Width;
             int height = picture.Height;
 
-            // An exponential scale has no ratio from 0 Hz, so it then starts at 20 Hz, the lowest
-            // audible pitch.
+            // Exponential and scale-file rows are ratios above the lowest, which 0 Hz cannot be, so
+            // they then start at 20 Hz, the lowest audible pitch.
             float low = settings.freqMin > 0 ? settings.freqMin : 20f;
             Scale scale = new Scale();
             if (settings.freqScale == Settings.FreqScale.File && (!scale.Load(settings.scaleFile) || scale.NumPitches == 0))

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -70,6 +71,62 @@ namespace AudioPaint.Tests
                 Assert.False(f.Visible);
             }));
             Assert.Equal(Settings.FreqScale.Exp, Program.mProject.Settings.freqScale);
+        }
+
+        [Fact]
+        public void BrowseTakesOnlyReadableFilesAndOkChecksTheFades()
+        {
+            string folder = Ui.TempFolder();
+            string scale = Path.Combine(folder, "fifth.scl");
+            File.WriteAllText(scale, "A fifth\n1\n3/2\n");
+            string text = Path.Combine(folder, "text.wav");
+            File.WriteAllText(text, "This is not a wave file at all.");
+            string wave = Path.Combine(folder, "sample.wav");
+            WaveFile sample = new WaveFile(wave);
+            sample.Left = sample.Right = new float[10];
+            sample.Write(wave, 16);
+            Program.mProject = new Project();
+
+            Ui.Answer(() => Ui.Menu("Audio Settings..."),
+                ("AudioSettingsForm", f =>
+                {
+                    Ui.Find<ComboBox>(f, "comboScale").SelectedIndex = (int)Settings.FreqScale.File;
+                    Ui.Find<ComboBox>(f, "comboWaveform").SelectedIndex = (int)Settings.Waveform.Sample;
+                    Ui.Find<Button>(f, "btnBrowseScale").PerformClick();
+                }),
+                Ui.File(scale),
+                ("AudioSettingsForm", f => Ui.Find<Button>(f, "btnBrowseWaveform").PerformClick()),
+                Ui.File(text),
+                Ui.Message(),
+                ("AudioSettingsForm", f =>
+                {
+                    Assert.Equal("", Ui.Find<TextBox>(f, "textWaveform").Text);
+                    Assert.Equal("A fifth", Ui.Find<TextBox>(f, "textScaleInfo").Text);
+                    Ui.Find<Button>(f, "btnBrowseWaveform").PerformClick();
+                }),
+                Ui.File(wave),
+                ("AudioSettingsForm", f =>
+                {
+                    // Fades of 1.5 and 0.8 seconds do not fit in 2 seconds.
+                    Ui.Find<NumericUpDown>(f, "m_numFadeIn").Value = 1.5m;
+                    Ui.Find<NumericUpDown>(f, "m_numFadeOut").Value = 0.8m;
+                    Ui.Press(f, "Ok");
+                }),
+                Ui.Message(),
+                ("AudioSettingsForm", f =>
+                {
+                    Assert.Equal(Settings.FreqScale.Exp, Program.mProject.Settings.freqScale);
+                    Ui.Find<NumericUpDown>(f, "m_numFadeOut").Value = 0.5m;
+                    Ui.Press(f, "Ok");
+                }));
+
+            Settings settings = Program.mProject.Settings;
+            Assert.Equal(Settings.FreqScale.File, settings.freqScale);
+            Assert.Equal(scale, settings.scaleFile);
+            Assert.Equal(Settings.Waveform.Sample, settings.waveform);
+            Assert.Equal(wave, settings.waveFile);
+            Assert.Equal(1.5f, settings.fadeIn);
+            Assert.Equal(0.5f, settings.fadeOut);
         }
     }
 }
