@@ -21,6 +21,7 @@ namespace AudioPaint.Tests
             string picture = Path.Combine(folder, "start.png");
             new Bitmap(8, 6).Save(picture);
             string items = "";
+            string original = null;
 
             Start(("MainForm", f =>
             {
@@ -32,6 +33,7 @@ namespace AudioPaint.Tests
                 Assert.Equal(6, form.PictureBox.Picture.Height);
                 Assert.Equal(picture, Program.mProject.Picture);
 
+                original = Program.Options.PictureFolder;
                 Program.Options.PictureFolder = folder;
                 Program.Options.Normalize = false;
                 form.Close();
@@ -46,8 +48,10 @@ namespace AudioPaint.Tests
             {
                 pictureFolder = Program.Options.PictureFolder;
                 normalize = Program.Options.Normalize;
+                // The user's own options are put back.
+                Program.Options.PictureFolder = original;
                 Program.Options.Normalize = true;
-                f.Close();
+                Ui.Menu("Exit", f);
             }));
             Assert.Equal(folder, pictureFolder);
             Assert.False(normalize);
