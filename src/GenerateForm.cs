@@ -61,6 +61,7 @@ namespace AudioPaint
         private bool Generate()
         {
             Settings settings = Program.mProject.Settings;
+            float sampleRate = 44100;
             Image picture = ((MainForm)Application.OpenForms[0]).PictureBox.Picture;
             int width = picture.Width;
             int height = picture.Height;
@@ -94,7 +95,7 @@ namespace AudioPaint
                     int n = scale.NumPitches;
                     freq = low * Math.Pow(scale.Pitches[n - 1], k / n) * (k % n == 0 ? 1f : scale.Pitches[k % n - 1]);
                 }
-                step[y] = freq / 44100.0;
+                step[y] = freq / sampleRate;
             }
 
             // One period of the waveform, read with linear interpolation.
@@ -143,7 +144,6 @@ namespace AudioPaint
             ImageAccess.UnlockImage(bmp, bits);
 
             // The same frame count as StitchWaves in BatchProcessorForm reckons with.
-            float sampleRate = 44100;
             long frames = (long)(sampleRate * settings.duration);
             long fadeIn = (long)(sampleRate * settings.fadeIn);
             long fadeOut = (long)(sampleRate * settings.fadeOut);
