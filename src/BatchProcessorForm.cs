@@ -275,7 +275,7 @@ namespace AudioPaint
         {
             if (treeView.SelectedNode != null)
             {
-                treeView.Nodes.Remove(treeView.SelectedNode);
+                treeView.SelectedNode.Remove();
             }
         }
 

@@ -59,17 +59,23 @@ namespace AudioPaint.Tests
             Assert.Equal(44 + frames * 4, new FileInfo(Path.Combine(folder, "a.wav")).Length);
             Assert.Equal(44 + frames * 4, new FileInfo(Path.Combine(folder, "b.wav")).Length);
 
-            // The next opening finds the tree and the choices as they were left.
+            // The next opening finds the tree and the choices as they were left; a picture inside
+            // the folder is removed, and no wave is made for it.
             Ui.Answer(() => Ui.Menu("Batch Processor..."), ("BatchProcessorForm", f =>
             {
-                Assert.Equal(2, Ui.Find<TreeView>(f, "treeView").Nodes[0].Nodes.Count);
+                TreeView tree = Ui.Find<TreeView>(f, "treeView");
+                Assert.Equal(2, tree.Nodes[0].Nodes.Count);
                 Assert.True(Ui.Find<CheckBox>(f, "checkSaveInPicFolder").Checked);
+                tree.SelectedNode = tree.Nodes[0].Nodes[1];
+                Ui.Press(f, "Remove");
+                Assert.Equal("a.png", tree.Nodes[0].Nodes[0].Text);
+                Assert.Equal(1, tree.Nodes[0].Nodes.Count);
                 Ui.Find<RadioButton>(f, "radioUseBaseName").Checked = true;
                 Ui.Find<TextBox>(f, "textBaseName").Text = "take";
                 Ui.Press(f, "Generate");
             }));
             Assert.True(File.Exists(Path.Combine(folder, "take0.wav")));
-            Assert.True(File.Exists(Path.Combine(folder, "take1.wav")));
+            Assert.False(File.Exists(Path.Combine(folder, "take1.wav")));
         }
 
         [Fact]

@@ -61,6 +61,15 @@ namespace AudioPaint.Tests
             Ui.Answer(() => Ui.Menu("Open Project..."), Ui.File(broken), Ui.Message());
             Assert.Same(open, Program.mProject);
             Assert.Equal(2f, open.Settings.duration);
+
+            // A value that does not parse is refused too, and the picture stays.
+            string word = Path.Combine(folder, "word.xml");
+            File.WriteAllText(word, "<file type=\"AudioPaint Project\" version=\"3.0\"><duration time=\"four\"/></file>");
+            Image shown = new Bitmap(3, 3);
+            Ui.Main.PictureBox.Picture = shown;
+            Ui.Answer(() => Ui.Menu("Open Project..."), Ui.File(word), Ui.Message());
+            Assert.Same(open, Program.mProject);
+            Assert.Same(shown, Ui.Main.PictureBox.Picture);
         }
 
         [Fact]
@@ -93,6 +102,14 @@ namespace AudioPaint.Tests
             File.WriteAllText(text, "This is not a wave file at all.");
             Ui.Answer(() => Ui.Menu("Open Wave as Picture..."), Ui.File(text), Ui.Message());
             Assert.Same(sonogram, Ui.Main.PictureBox.Picture);
+
+            // A wave shorter than one analysis window is refused the same way.
+            string brief = Path.Combine(Path.GetDirectoryName(file), "brief.wav");
+            tone.Left = tone.Right = new float[100];
+            tone.Write(brief, 16);
+            Ui.Answer(() => Ui.Menu("Open Wave as Picture..."), Ui.File(brief), Ui.Message());
+            Assert.Same(sonogram, Ui.Main.PictureBox.Picture);
+            Assert.Equal("", Program.mProject.Picture);
         }
     }
 }
