@@ -108,7 +108,7 @@ namespace AudioPaint
                 Scale scale = new Scale();
 
                 // If Load fails, the info box keeps whatever text it had before.
-                if(scale.Load(settings.scaleFile))
+                if(scale.Load(textScaleFile.Text))
                     textScaleInfo.Text = scale.Description;
             }
         }

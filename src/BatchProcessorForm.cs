@@ -114,13 +114,13 @@ namespace AudioPaint
                 s = Program.Options.SoundFolder + "\\" + "Batch.wav";
 
                 // StitchWaves writes to the same path as s. The save dialog then copies it,
-                // overwriting any existing file.
-                StitchWaves();
+                // overwriting any existing file; it is not offered when StitchWaves fails.
+                bool bStitched = StitchWaves();
 
                 saveFileDialog.InitialDirectory = Program.Options.SoundFolder;
                 saveFileDialog.Filter = "Wave files|*.wav|All files|*.*";
 
-                if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                if (bStitched && saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
                     File.Copy(s, saveFileDialog.FileName, true);
                 }
@@ -228,7 +228,7 @@ namespace AudioPaint
                 {
                     // Loading the file serves as the image test. Non-image files throw and are
                     // skipped by the empty catch.
-                    if (Image.FromFile(fileName) != null)
+                    using (Image.FromFile(fileName))
                     {
                         // we add a file node
                         String s = fileName.Substring(fileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
@@ -283,6 +283,9 @@ namespace AudioPaint
         {
             if (treeView.SelectedNode != null)
             {
+                // The previous preview is released once the new one is shown.
+                Image previous = pictureBox.Image;
+
                 // Picture nodes carry their full file path in Tag.
                 if (treeView.SelectedNode.ImageIndex == 1)
                 {
@@ -294,6 +297,9 @@ namespace AudioPaint
                     // we select a directory node
                     pictureBox.Image = null;
                 }
+
+                if (previous != null)
+                    previous.Dispose();
             }
         }
 
@@ -306,7 +312,7 @@ namespace AudioPaint
             checkSaveInPicFolder.Enabled = b;
             radioUseBaseName.Enabled = b;
             radioUsePictureName.Enabled = b;
-            textBaseName.Enabled = b;
+            textBaseName.Enabled = b && radioUseBaseName.Checked;
 
         }
 
@@ -472,7 +478,7 @@ namespace AudioPaint
         // this function assemble the temporary batch$.wav files generated and
         // actually create a Batch.wav
 
-        private void StitchWaves()
+        private bool StitchWaves()
         {
             String s = Program.Options.SoundFolder + "\\Batch.wav";
 
@@ -503,7 +509,7 @@ namespace AudioPaint
 
                 }
 
-                return;
+                return false;
             }
 
             
@@ -626,6 +632,7 @@ namespace AudioPaint
 
             bw.Close();
             fs.Close();
+            return true;
         }
     }
 }

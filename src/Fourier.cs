@@ -465,7 +465,8 @@ namespace AudioPaint
             Graphics g = Graphics.FromImage(bmp);
 
             // Fill the entire buffer with a background color.
-            g.FillRectangle(new SolidBrush(Color.Aqua), 0, 0, iXSize, iYSize);
+            g.FillRectangle(Brushes.Aqua, 0, 0, iXSize, iYSize);
+            g.Dispose();
             
             // Our array of computed magnitudes
             float[] intensities = new float[(int)(window * iXScale)/2];

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml;
 using System.Text;
+using System.Globalization;
 
 namespace AudioPaint
 {
@@ -75,9 +76,7 @@ namespace AudioPaint
 
             try
             {
-                // ASCII encoding turns any non-ASCII character in the picture or scale paths into
-                // '?', so such paths cannot be reopened after saving.
-                xmlOut = new XmlTextWriter(name, System.Text.Encoding.ASCII);
+                xmlOut = new XmlTextWriter(name, System.Text.Encoding.UTF8);
             }
             catch
             {
@@ -105,17 +104,16 @@ namespace AudioPaint
             xmlOut.WriteEndElement();
             xmlOut.WriteStartElement("duration");
 
-            // ToString uses the current culture, so a file saved with a decimal comma will not
-            // parse where the decimal separator is a point.
-            xmlOut.WriteAttributeString("time", (settings.duration).ToString());
+            // Numbers are written and read with a decimal point, whatever the culture.
+            xmlOut.WriteAttributeString("time", (settings.duration).ToString(CultureInfo.InvariantCulture));
             xmlOut.WriteEndElement();
             xmlOut.WriteStartElement("fadein");
 
-            xmlOut.WriteAttributeString("time", (settings.fadeIn).ToString());
+            xmlOut.WriteAttributeString("time", (settings.fadeIn).ToString(CultureInfo.InvariantCulture));
 
             xmlOut.WriteEndElement();
             xmlOut.WriteStartElement("fadeout");
-            xmlOut.WriteAttributeString("time", (settings.fadeOut).ToString());
+            xmlOut.WriteAttributeString("time", (settings.fadeOut).ToString(CultureInfo.InvariantCulture));
             xmlOut.WriteEndElement();
             xmlOut.WriteStartElement("interpolation");
             // Enums are written by name; Read parses them back by name without regard to case, so
@@ -129,8 +127,8 @@ namespace AudioPaint
             xmlOut.WriteAttributeString("file", settings.waveFile.ToString());
             xmlOut.WriteEndElement();
             xmlOut.WriteStartElement("scale");
-            xmlOut.WriteAttributeString("minfreq", settings.freqMin.ToString());
-            xmlOut.WriteAttributeString("maxfreq", settings.freqMax.ToString());
+            xmlOut.WriteAttributeString("minfreq", settings.freqMin.ToString(CultureInfo.InvariantCulture));
+            xmlOut.WriteAttributeString("maxfreq", settings.freqMax.ToString(CultureInfo.InvariantCulture));
             xmlOut.WriteAttributeString("type", settings.freqScale.ToString());
             xmlOut.WriteAttributeString("file", settings.scaleFile);
             xmlOut.WriteEndElement();
@@ -210,7 +208,7 @@ namespace AudioPaint
                                     {
                                         // Only XmlException is caught, so a value that is not a
                                         // number throws FormatException to the caller.
-                                        Settings.duration = Convert.ToSingle(xmlIn.Value);
+                                        Settings.duration = Convert.ToSingle(xmlIn.Value, CultureInfo.InvariantCulture);
                                     }
                                 }
                             }
@@ -220,7 +218,7 @@ namespace AudioPaint
                                 {
                                     if (xmlIn.Name == "time")
                                     {
-                                        Settings.fadeIn = Convert.ToSingle(xmlIn.Value);
+                                        Settings.fadeIn = Convert.ToSingle(xmlIn.Value, CultureInfo.InvariantCulture);
                                     }
                                 }
                             }
@@ -230,7 +228,7 @@ namespace AudioPaint
                                 {
                                     if (xmlIn.Name == "time")
                                     {
-                                        Settings.fadeOut = Convert.ToSingle(xmlIn.Value);
+                                        Settings.fadeOut = Convert.ToSingle(xmlIn.Value, CultureInfo.InvariantCulture);
                                     }
                                 }
                             }
@@ -281,11 +279,11 @@ namespace AudioPaint
                                 {
                                     if (xmlIn.Name == "minfreq")
                                     {
-                                        Settings.freqMin = Convert.ToSingle(xmlIn.Value);
+                                        Settings.freqMin = Convert.ToSingle(xmlIn.Value, CultureInfo.InvariantCulture);
                                     }
                                     if (xmlIn.Name == "maxfreq")
                                     {
-                                        Settings.freqMax = Convert.ToSingle(xmlIn.Value);
+                                        Settings.freqMax = Convert.ToSingle(xmlIn.Value, CultureInfo.InvariantCulture);
                                     }
                                     if (xmlIn.Name == "type")
                                     {
@@ -339,6 +337,10 @@ namespace AudioPaint
                 MessageBox.Show("Error while reading the XML file: " + "\n" + name + "\n" + "If you edited it, please make sure it is a valid XML file.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 xmlIn.Close();
                 return false;
+            }
+            finally
+            {
+                xmlIn.Close();
             }
 
             xmlIn.Close();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Xml.Serialization;
@@ -31,6 +32,7 @@ namespace AudioPaint
 			// false without a message.
 			if (fileName.EndsWith(".scl") || fileName.EndsWith(".SCL"))
 			{
+				currentLine = 0;
 				try
 				{
 					using (StreamReader sr = new StreamReader(fileName))
@@ -75,7 +77,7 @@ namespace AudioPaint
 			}
 			else
 			{
-				line.Replace(" ", "");
+				line = line.Replace(" ", "");
 				// Stops at a pitch beyond the declared count, before it would index past the
 				// array.
 				if (currentLine - 2 > numPitches)
@@ -87,7 +89,7 @@ namespace AudioPaint
 				if (line.IndexOf('.') != -1)
 				{
 					// it's a cents value. convert it to a semitone distance pitch jump multiplier
-					float cents = Convert.ToSingle(line);
+					float cents = Convert.ToSingle(line, CultureInfo.InvariantCulture);
 					// 3986.313417 equals 1200 / log10(2), so this is 2^(cents/1200): 1200 cents
 					// gives 2.0, 700 cents about 1.498.
 					float result = (float)(Math.Exp((cents / 3986.313417) * Math.Log(10)));

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace AudioPaint.Tests
@@ -17,13 +19,30 @@ namespace AudioPaint.Tests
         [Fact]
         public void ScaleReadsCentsRatiosAndPlainPitches()
         {
+            // Cents keep their point where the decimal separator is a comma.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             Scale scale = new Scale();
-            Assert.True(scale.Load(ScaleFile("test.scl", "! test.scl\n!\nFifths and octave\n 3\n!\n700.0\n3/2\n2\n")));
+            try
+            {
+                Assert.True(scale.Load(ScaleFile("test.scl", "! test.scl\n!\nFifths and octave\n 3\n!\n700.0\n3/2\n2\n")));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.Equal("Fifths and octave", scale.Description);
             Assert.Equal(3, scale.NumPitches);
             Assert.Equal(1.4983f, scale.Pitches[0], 3);
             Assert.Equal(1.5f, scale.Pitches[1], 5);
             Assert.Equal(2f, scale.Pitches[2], 5);
+
+            // The same Scale reads a second file from its first line.
+            bool second = false;
+            Ui.Answer(() => second = scale.Load(ScaleFile("octave.scl", "Octave\n1\n2/1\n")));
+            Assert.True(second);
+            Assert.Equal("Octave", scale.Description);
+            Assert.Equal(2f, scale.Pitches[0], 5);
         }
 
         [Fact]

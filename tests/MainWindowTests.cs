@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace AudioPaint.Tests
@@ -12,7 +14,7 @@ namespace AudioPaint.Tests
         public void ASavedProjectOpensWithItsSettingsAndPicture()
         {
             string folder = Ui.TempFolder();
-            string picture = Path.Combine(folder, "project.png");
+            string picture = Path.Combine(folder, "projet\u00e9.png");
             new Bitmap(5, 7).Save(picture);
             string file = Path.Combine(folder, "saved.xml");
 
@@ -25,13 +27,24 @@ namespace AudioPaint.Tests
             settings.freqMin = 100;
             settings.routingRight = Settings.Routing.Brightness;
             settings.interpolation = Settings.Interpolation.None;
-            Ui.Answer(() => Ui.Menu("Save Project..."), Ui.File(file));
+            // Saved where the decimal separator is a comma and opened where it is a point.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Ui.Answer(() => Ui.Menu("Save Project..."), Ui.File(file));
 
-            Ui.Menu("New Project");
-            Assert.Null(Ui.Main.PictureBox.Picture);
-            Assert.Equal(2f, Program.mProject.Settings.duration);
+                Ui.Menu("New Project");
+                Assert.Null(Ui.Main.PictureBox.Picture);
+                Assert.Equal(2f, Program.mProject.Settings.duration);
 
-            Ui.Answer(() => Ui.Menu("Open Project..."), Ui.File(file));
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                Ui.Answer(() => Ui.Menu("Open Project..."), Ui.File(file));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.Equal(file, Program.mProject.Name);
             Assert.Equal(picture, Program.mProject.Picture);
             Assert.Equal(7, Ui.Main.PictureBox.Picture.Height);
