@@ -193,7 +193,7 @@ namespace AudioPaint
 
                 foreach(string s in openFileDialog.FileNames)
                 {
-                    n = new TreeNode(s, 1, 1);
+                    n = new TreeNode(s, (int)TreeIcon.Picture, (int)TreeIcon.Picture);
                     n.Tag = s;
                     treeView.Nodes.Add(n);
                 }
@@ -213,9 +213,8 @@ namespace AudioPaint
 
         private void AddPicturesFromFolder(TreeNode parentNode, string path)
         {
-            // Image index 0 marks a folder and 1 a picture. treeView_AfterSelect previews only
-            // nodes with index 1.
-            TreeNode folderNode = new TreeNode(path, 0, 0);
+            // treeView_AfterSelect previews only nodes with the picture icon.
+            TreeNode folderNode = new TreeNode(path, (int)TreeIcon.Folder, (int)TreeIcon.Folder);
             folderNode.Tag = path;
 
             // we add pictures to that node of the tree
@@ -233,7 +232,7 @@ namespace AudioPaint
                         // we add a file node
                         String s = fileName.Substring(fileName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
-                        TreeNode n = new TreeNode(s, 1, 1);
+                        TreeNode n = new TreeNode(s, (int)TreeIcon.Picture, (int)TreeIcon.Picture);
                         n.Tag = fileName;
                         folderNode.Nodes.Add(n);
                         folderNode.ExpandAll();
@@ -287,7 +286,7 @@ namespace AudioPaint
                 Image previous = pictureBox.Image;
 
                 // Picture nodes carry their full file path in Tag.
-                if (treeView.SelectedNode.ImageIndex == 1)
+                if (treeView.SelectedNode.ImageIndex == (int)TreeIcon.Picture)
                 {
                     // we select a valid picture node
                     pictureBox.Image = Image.FromFile((string)treeView.SelectedNode.Tag);
