@@ -39,7 +39,7 @@ namespace AudioPaint
         private System.Windows.Forms.Button btnBrowseScale;
         private System.Windows.Forms.OpenFileDialog openFileDialog;
         private System.Windows.Forms.Button btnBrowseWaveform;
-        private System.Windows.Forms.Label TYpe;
+        private System.Windows.Forms.Label labelType;
         private System.Windows.Forms.Label labelWaveform;
         private System.Windows.Forms.ComboBox comboWaveform;
         private System.Windows.Forms.TextBox textWaveform;
@@ -320,7 +320,7 @@ namespace AudioPaint
             this.btnBrowseScale = new System.Windows.Forms.Button();
             this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.btnBrowseWaveform = new System.Windows.Forms.Button();
-            this.TYpe = new System.Windows.Forms.Label();
+            this.labelType = new System.Windows.Forms.Label();
             this.labelWaveform = new System.Windows.Forms.Label();
             this.comboWaveform = new System.Windows.Forms.ComboBox();
             this.textWaveform = new System.Windows.Forms.TextBox();
@@ -669,14 +669,14 @@ namespace AudioPaint
             this.btnBrowseWaveform.UseVisualStyleBackColor = true;
             this.btnBrowseWaveform.Click += new System.EventHandler(this.btnBrowseWaveform_Click);
             // 
-            // TYpe
+            // labelType
             // 
-            this.TYpe.AutoSize = true;
-            this.TYpe.Location = new System.Drawing.Point(11, 33);
-            this.TYpe.Name = "TYpe";
-            this.TYpe.Size = new System.Drawing.Size(31, 13);
-            this.TYpe.TabIndex = 0;
-            this.TYpe.Text = "Type";
+            this.labelType.AutoSize = true;
+            this.labelType.Location = new System.Drawing.Point(11, 33);
+            this.labelType.Name = "labelType";
+            this.labelType.Size = new System.Drawing.Size(31, 13);
+            this.labelType.TabIndex = 0;
+            this.labelType.Text = "Type";
             // 
             // labelWaveform
             // 
@@ -714,7 +714,7 @@ namespace AudioPaint
             this.groupBox3.Controls.Add(this.comboWaveform);
             this.groupBox3.Controls.Add(this.textWaveform);
             this.groupBox3.Controls.Add(this.btnBrowseWaveform);
-            this.groupBox3.Controls.Add(this.TYpe);
+            this.groupBox3.Controls.Add(this.labelType);
             this.groupBox3.Controls.Add(this.labelWaveform);
             this.groupBox3.Location = new System.Drawing.Point(12, 112);
             this.groupBox3.Name = "groupBox3";

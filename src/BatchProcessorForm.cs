@@ -411,22 +411,22 @@ namespace AudioPaint
 
             // we copy the temp to the right place and give it the right name
 
-            String sourceName;
+            String targetName;
             String directory;
             String shortFileName;
 
-            sourceName = name;
+            targetName = name;
 
             // we get the directory name with its trailing separator
-            directory = sourceName.Substring(0, sourceName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
-            shortFileName = sourceName.Substring(sourceName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+            directory = targetName.Substring(0, targetName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
+            shortFileName = targetName.Substring(targetName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
 
             // In stitch mode each wave goes to tempbatchN.wav in the sound folder, numbered in
             // generation order. StitchWaves joins them in that order.
             if(radioStitchWaves.Checked == true)
             {
                 // we copy the wav file in the temp folder
-                sourceName = Program.Options.SoundFolder + "\\" + "tempbatch" + numGenerated.ToString("") + ".wav";
+                targetName = Program.Options.SoundFolder + "\\" + "tempbatch" + numGenerated.ToString("") + ".wav";
 
                 
             }
@@ -440,12 +440,12 @@ namespace AudioPaint
                     if (radioUseBaseName.Checked == true)
                     {
                         // E.g. C:\pics\ + picture + 0 + .wav gives C:\pics\picture0.wav.
-                        sourceName = directory + textBaseName.Text + numGenerated.ToString("") + ".wav";
+                        targetName = directory + textBaseName.Text + numGenerated.ToString("") + ".wav";
                     }
                     else if (radioUsePictureName.Checked == true)
                     {
                         // Swaps the extension in place, e.g. C:\pics\a.png becomes C:\pics\a.wav.
-                        sourceName = sourceName.Substring(0, sourceName.LastIndexOf(".") + 1) + "wav";
+                        targetName = targetName.Substring(0, targetName.LastIndexOf(".") + 1) + "wav";
                     }
 
                 }
@@ -455,18 +455,18 @@ namespace AudioPaint
 
                     if (radioUseBaseName.Checked == true)
                     {
-                        sourceName = Program.Options.SoundFolder + "\\" + textBaseName.Text + numGenerated.ToString("") + ".wav";
+                        targetName = Program.Options.SoundFolder + "\\" + textBaseName.Text + numGenerated.ToString("") + ".wav";
                     }
                     else if (radioUsePictureName.Checked == true)
                     {
-                        sourceName = Program.Options.SoundFolder + "\\" + shortFileName.Substring(0, shortFileName.LastIndexOf(".") + 1) + "wav";
+                        targetName = Program.Options.SoundFolder + "\\" + shortFileName.Substring(0, shortFileName.LastIndexOf(".") + 1) + "wav";
                     }
                 }
             }
 
             // we save the temp wav file under its new name & path
 
-            File.Copy(Program.tempWavFile, sourceName, true);
+            File.Copy(Program.tempWavFile, targetName, true);
 
             // The counter only moves after a successful copy. Skipped or aborted pictures take no
             // number, so base names and tempbatch indices stay contiguous from 0. StitchWaves
