@@ -426,7 +426,7 @@ namespace AudioPaint
             if(radioStitchWaves.Checked == true)
             {
                 // we copy the wav file in the temp folder
-                targetName = Program.Options.SoundFolder + "\\" + "tempbatch" + numGenerated.ToString("") + ".wav";
+                targetName = Program.Options.SoundFolder + "\\" + "tempbatch" + numGenerated.ToString() + ".wav";
 
                 
             }
@@ -440,7 +440,7 @@ namespace AudioPaint
                     if (radioUseBaseName.Checked == true)
                     {
                         // E.g. C:\pics\ + picture + 0 + .wav gives C:\pics\picture0.wav.
-                        targetName = directory + textBaseName.Text + numGenerated.ToString("") + ".wav";
+                        targetName = directory + textBaseName.Text + numGenerated.ToString() + ".wav";
                     }
                     else if (radioUsePictureName.Checked == true)
                     {
@@ -455,7 +455,7 @@ namespace AudioPaint
 
                     if (radioUseBaseName.Checked == true)
                     {
-                        targetName = Program.Options.SoundFolder + "\\" + textBaseName.Text + numGenerated.ToString("") + ".wav";
+                        targetName = Program.Options.SoundFolder + "\\" + textBaseName.Text + numGenerated.ToString() + ".wav";
                     }
                     else if (radioUsePictureName.Checked == true)
                     {
@@ -497,7 +497,7 @@ namespace AudioPaint
                 // we delete all temporary batch files
                 for (int i = 0; i < numGenerated; i++)
                 {
-                    s = Program.Options.SoundFolder + "\\" + "tempbatch" + i.ToString("") + ".wav";
+                    s = Program.Options.SoundFolder + "\\" + "tempbatch" + i.ToString() + ".wav";
                     try
                     {
                         File.Delete(s);
@@ -536,7 +536,7 @@ namespace AudioPaint
             bw.Write(riffchunkID);
             // The RIFF size counts everything after its own 8 bytes: 36 more header bytes plus the
             // data. For the example above that is 1058400 + 36.
-            bw.Write((uint)(numSamples * blockAlign + ((36))));
+            bw.Write((uint)(numSamples * blockAlign + 36));
             bw.Write(riffformat);
 
             // then we write the fmt chunk
@@ -547,12 +547,12 @@ namespace AudioPaint
             // A PCM fmt chunk body is always 16 bytes long.
             bw.Write((uint)16);
             // PCM
-            bw.Write((ushort)(1));
+            bw.Write((ushort)1);
             bw.Write((ushort)2);
             bw.Write((uint)sampleRate);
             // This is the byte rate: 44100 * 4 = 176400 bytes per second.
             bw.Write((uint)(sampleRate * blockAlign));
-            bw.Write((ushort)(blockAlign));
+            bw.Write((ushort)blockAlign);
             bw.Write((ushort)16);
 
             // datachunk comes next ...
@@ -564,7 +564,7 @@ namespace AudioPaint
             for (int i = 0; i < numGenerated; i++)
             {
                 // for each temp batch file, we open it
-                String tempGen = Program.Options.SoundFolder + "\\" + "tempbatch" + i.ToString("") + ".wav";
+                String tempGen = Program.Options.SoundFolder + "\\" + "tempbatch" + i.ToString() + ".wav";
 
                 FileStream ftemp = null;
 
@@ -595,7 +595,7 @@ namespace AudioPaint
 
                 // we read all the samples
 
-                Byte[] temp = new Byte[wavesDataSize];
+                Byte[] temp;
 
                 try
                 {

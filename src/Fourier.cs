@@ -36,7 +36,7 @@ namespace AudioPaint
         {
             int i;
             int m = N >> 1;
-            float pd = (float)(2.0 * Math.PI / (double)N);
+            float pd = (float)(2.0 * Math.PI / N);
 
             switch (type)
             {
@@ -49,7 +49,7 @@ namespace AudioPaint
                     {
                         // The weight is 1 at the centre and 0 at the edges. For N = 8, i = 0 gives
                         // 1 - 2*4/8 = 0.
-                        data[i] *= (float)(1.0f - 2.0f * Math.Abs((float)(i - m) / (float)N));
+                        data[i] *= 1.0f - 2.0f * Math.Abs((float)(i - m) / N);
                     }
                     break;
                 case WindowType.Hamming:
@@ -79,7 +79,7 @@ namespace AudioPaint
         {
             // A float compare on a logarithm: N = 0 gives -infinity, which casts to an int it
             // never equals, so the result is false. Large N may suffer rounding error.
-            double temp = Math.Log((double)N) / Math.Log(2.0);
+            double temp = Math.Log(N) / Math.Log(2.0);
             if (temp == (int)temp) return true;
             return false;
         }
@@ -127,7 +127,7 @@ namespace AudioPaint
             // Reverse a set of 4 complex values
             for (int i = 0; i < 8; i++)
             {
-                x[i] = (float)i;
+                x[i] = i;
             }
 
             // Get the array bit reversed
@@ -156,7 +156,7 @@ namespace AudioPaint
             {
                 // Only the shuffle results set "passed"; the two transform runs below are never
                 // checked.
-                x[i * 2] = (float)Math.Sin(2.0 * Math.PI * (float)i * frequency / SampleRate);
+                x[i * 2] = (float)Math.Sin(2.0 * Math.PI * i * frequency / SampleRate);
                 x[(i * 2) + 1] = 0; // This is completely imaginary.
             }
 
@@ -171,7 +171,7 @@ namespace AudioPaint
             SampleRate = 44100;
             for (int i = 0; i < 512; i++)
             {
-                x[i] = (float)Math.Sin(2.0 * Math.PI * (float)i * frequency / SampleRate);
+                x[i] = (float)Math.Sin(2.0 * Math.PI * i * frequency / SampleRate);
             }
 
             // Run the FFT
@@ -215,9 +215,9 @@ namespace AudioPaint
 
                 // Calculate the trigonometric factors
                 if (forward == FourierDirection.Forward)
-                    wt = (float)(2.0 * Math.PI / (double)k);
+                    wt = (float)(2.0 * Math.PI / k);
                 else
-                    wt = (float)(2.0 * Math.PI / (double)(-(int)k));
+                    wt = (float)(2.0 * Math.PI / -(int)k);
 
                 wt2 = (float)Math.Sin(wt);
                 // wpr = cos(wt) - 1, written through sin^2 to keep precision for small angles.
@@ -455,8 +455,7 @@ namespace AudioPaint
                 overlap = 2;
 
             // Compute the resulting size of the spectrogram
-            int iXScale = (int)((long)wav.Samples * overlap / window - (overlap - 1) + 1);
-            int iXSize = iXScale;
+            int iXSize = (int)((long)wav.Samples * overlap / window - (overlap - 1) + 1);
             // A real transform of window points yields window/2 usable bins, one for each pixel
             // row.
             int iYSize = window / 2;
@@ -469,7 +468,7 @@ namespace AudioPaint
             g.Dispose();
             
             // Our array of computed magnitudes
-            float[] intensities = new float[(int)(window * iXScale)/2];
+            float[] intensities = new float[window * iXSize / 2];
 
             // Window of data to analyze
             float[] fftdata = new float[window];
@@ -479,7 +478,7 @@ namespace AudioPaint
             int iCountT = 0;
 
             // Create 1 vertical line of pixels at a time
-            for (int x = 0; x < iXScale; x++)
+            for (int x = 0; x < iXSize; x++)
             {
                 // Each block starts one overlap step after the previous one
                 iCountT = x * (window / overlap);
@@ -495,7 +494,7 @@ namespace AudioPaint
                     {
                         fftdata[i] = wav.Data[iCountT];
                         // This scales the samples into 16-bit range before the transform.
-                        fftdata[i] = fftdata[i] * (float)short.MaxValue;
+                        fftdata[i] = fftdata[i] * short.MaxValue;
                     }
                     iCountT++;
                 }
@@ -573,7 +572,7 @@ namespace AudioPaint
                     // Make a grayscale palette
                     for (int i = 0; i < 256; i++)
                     {
-                        pal[i] = Color.FromArgb((byte)(i), (byte)(i), (byte)(i));
+                        pal[i] = Color.FromArgb(i, i, i);
                     }
                     break;
             }

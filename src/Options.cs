@@ -108,9 +108,9 @@ namespace AudioPaint
 
                 // SetValue stores a bool as the string "True" or "False", so the value is read
                 // back by parsing its text.
-                Normalize = Boolean.Parse(o.GetValue("Normalize", true).ToString());;
+                Normalize = Boolean.Parse(o.GetValue("Normalize", true).ToString());
                 ConfirmOpen = Boolean.Parse(o.GetValue("Confirm Open", true).ToString());
-                ReopenLastProject = Boolean.Parse(o.GetValue("Open Last Project", false).ToString()); ;
+                ReopenLastProject = Boolean.Parse(o.GetValue("Open Last Project", false).ToString());
 
                 ProjectFolder = (string)o.GetValue("Default Project Folder", ProjectFolder);
                 PictureFolder = (string)o.GetValue("Default Picture Folder", PictureFolder);

@@ -105,15 +105,15 @@ namespace AudioPaint
             xmlOut.WriteStartElement("duration");
 
             // Numbers are written and read with a decimal point, whatever the culture.
-            xmlOut.WriteAttributeString("time", (settings.duration).ToString(CultureInfo.InvariantCulture));
+            xmlOut.WriteAttributeString("time", settings.duration.ToString(CultureInfo.InvariantCulture));
             xmlOut.WriteEndElement();
             xmlOut.WriteStartElement("fadein");
 
-            xmlOut.WriteAttributeString("time", (settings.fadeIn).ToString(CultureInfo.InvariantCulture));
+            xmlOut.WriteAttributeString("time", settings.fadeIn.ToString(CultureInfo.InvariantCulture));
 
             xmlOut.WriteEndElement();
             xmlOut.WriteStartElement("fadeout");
-            xmlOut.WriteAttributeString("time", (settings.fadeOut).ToString(CultureInfo.InvariantCulture));
+            xmlOut.WriteAttributeString("time", settings.fadeOut.ToString(CultureInfo.InvariantCulture));
             xmlOut.WriteEndElement();
             xmlOut.WriteStartElement("interpolation");
             // Enums are written by name; Read parses them back by name without regard to case, so
